@@ -226,13 +226,12 @@ public class Store_Inventroy : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns true only when at least one medkit is left after using one. Using the last one, or
-    /// using one at zero, stores 0 and returns false.
+    /// Uses one medkit and returns true. With none left it stores 0 and returns false.
     /// </summary>
     public bool Consume_Madikit()
     {
         int temp = Get_Madikit() - 1;
-        if (temp > 0)
+        if (temp >= 0)
         {
             PlayerPrefs.SetInt("Madikit", temp);
             return true;

@@ -11,13 +11,11 @@ public class Video_Screen : MonoBehaviour {
 	public UnityEngine.UI.Text heading_Dialouge, description_Dialouge;
 
 	void OnEnable(){
-		// Gold is granted here before the ad plays, and the Finished callback grants 100 more, so
-		// a completed video pays 200 in total.
+		// Gold is paid by the Finished callback only, once the video has been watched.
 		if (Video_Status ()) {
 			
 				heading_Dialouge.text = "Congrats";
 				description_Dialouge.text = "100 Coins Rewarded Succesfully!";
-				Singleton<Game_Controller>.Instance.ref_Store_Inventory.Set_Total_Gold(100);
 			ShowOptions options = new ShowOptions();
 			options.resultCallback = AdCallbackhandler;
 			Advertisement.Show("rewardedVideo", options);

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the in-game panels such as PausePanel.
+/// </summary>
+public class BaseUI : MonoBehaviour {
+}
