@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		public static List<GameObject> Objects = new List<GameObject>();
 		public static Dictionary<string, object> Prefs = new Dictionary<string, object>();
-		public const float FrameTime = 0.02f;
+		const float FrameTime = 0.02f;
 		internal static bool loading;
 
 		/// <summary>
@@ -134,7 +134,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
 
 		public T GetComponent<T>()
 		{
