@@ -42,23 +42,19 @@ namespace UnityEngine
 			{
 				Time.deltaTime = FrameTime * Time.timeScale;
 				Time.time += Time.deltaTime;
-				foreach (var b in Behaviours())
+				var behaviours = Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+				foreach (var b in behaviours)
 					if (b.gameObject.activeSelf && !b.started)
 					{
 						b.started = true;
 						b.Call("Start");
 					}
-				foreach (var b in Behaviours())
+				foreach (var b in behaviours)
 					if (b.gameObject.activeSelf)
 						b.Call("Update");
-				foreach (var b in Behaviours())
+				foreach (var b in behaviours)
 					b.Resume();
 			}
-		}
-
-		static MonoBehaviour[] Behaviours()
-		{
-			return Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 		}
 	}
 
