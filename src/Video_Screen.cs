@@ -3,8 +3,8 @@ using System.Collections;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Reward video dialog. If an ad is ready it plays it and pays 100 gold, otherwise it shows a
-/// failure message.
+/// Reward video dialog. If an ad is ready it plays it and pays 100 gold once it is watched to the
+/// end; otherwise, or when it is skipped or fails, it shows a failure message.
 /// </summary>
 public class Video_Screen : MonoBehaviour {
 
@@ -43,10 +43,14 @@ public class Video_Screen : MonoBehaviour {
 				Debug.Log("Ad Finished. Rewarding player...");
                 break;
             case ShowResult.Skipped:
+				heading_Dialouge.text = "Failed";
+				description_Dialouge.text = "Video Is Not Available Please Try Again Later Thanks!";
                 Debug.Log("Ad skipped. Son, I am dissapointed in you");
                   
                 break;
             case ShowResult.Failed:
+				heading_Dialouge.text = "Failed";
+				description_Dialouge.text = "Video Is Not Available Please Try Again Later Thanks!";
                 Debug.Log("I swear this has never happened to me before");
                 break;
         }

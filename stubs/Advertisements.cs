@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements), an ad service that is not rebuilt
-// here: an ad is ready once Initialize was called, and a shown ad always reports Finished.
+// here: an ad is ready once Initialize was called, and a shown ad reports Finished,
+// or the result that a test sets.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -14,6 +15,7 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		static bool initialized;
+		public static ShowResult? result;
 
 		public static bool isSupported { get { return true; } }
 
@@ -31,7 +33,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string placementId, ShowOptions options)
 		{
 			Debug.Log("Unity Ads shows " + placementId);
-			options.resultCallback(ShowResult.Finished);
+			options.resultCallback(result ?? ShowResult.Finished);
 		}
 	}
 }

@@ -29,7 +29,7 @@ public class MenuTests
 	/// </summary>
 	static void Load()
 	{
-		foreach (var type in new[] { typeof(Singleton<Game_Controller>), typeof(ActionHandler), typeof(Constants) })
+		foreach (var type in new[] { typeof(Singleton<Game_Controller>), typeof(ActionHandler), typeof(Constants), typeof(Advertisement) })
 			Reset(type);
 		Host.Load(MenuScene.Build);
 		Host.Run(0.2f);
@@ -292,6 +292,15 @@ public class MenuTests
 		Assert.Equal(100, PlayerPrefs.GetInt("Gold"));
 		Click("VideoDialog", "ButtonClicked", "BACK");
 		Assert.False(Shown("VideoDialog"));
+	}
+
+	[Fact]
+	public void RewardVideo_Skipped_SaysFailed_AndPaysNothing()
+	{
+		Advertisement.result = ShowResult.Skipped;
+		Click("MainMenu", "ButtonClicked", "FreeCoins");
+		Assert.Equal("Failed", Text("VideoDialog/Heading"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Gold"));
 	}
 
 	[Fact]
