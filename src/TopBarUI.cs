@@ -27,7 +27,7 @@ public class TopBarUI : MonoBehaviour {
 		Gems_Text.text = PlayerPrefs.GetInt ("Gems", 0).ToString ();
 	}
 	void Start () {
-		Singleton<Game_Controller>.Instance.ref_TopBarUI = this;;
+		Singleton<Game_Controller>.Instance.ref_TopBarUI = this;
 		UpdateTopbar ();
 	}
 
