@@ -108,7 +108,7 @@ public class Store_Inventroy : MonoBehaviour {
 	{
 		// Adds quantity to the count stored under the category's key. A negative quantity lowers
 		// the stored count.
-		PlayerPrefs.SetInt (""+key, PlayerPrefs.GetInt (""+key, 0) + quantity);
+		PlayerPrefs.SetInt (key, PlayerPrefs.GetInt (key, 0) + quantity);
 		UpdateUI ();
 	}
 
