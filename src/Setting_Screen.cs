@@ -26,8 +26,7 @@ public class Setting_Screen : MonoBehaviour {
 	
     public void Set_Sensitivity()
     {
-        float value = sensitivity_Slider.value;
-        Singleton<Game_Controller>.Instance.ref_Constants._Set_Sensitivity_Bar(value);
+        Singleton<Game_Controller>.Instance.ref_Constants._Set_Sensitivity_Bar(sensitivity_Slider.value);
     }
 
     public void ButtonClicked(string name)
