@@ -238,8 +238,7 @@ public class Store_Inventroy : MonoBehaviour {
         }
         else
         {
-            temp = 0;
-            PlayerPrefs.SetInt("Madikit", temp);
+            PlayerPrefs.SetInt("Madikit", 0);
             return false;
         }
     }
@@ -255,16 +254,7 @@ public class Store_Inventroy : MonoBehaviour {
 
     public bool Is_Weapons_Already_Purchased(int c_Index)
     {
-        bool tempBool;
-        if (Get_Weapon_Status(c_Index) == 0)
-        {
-            tempBool = false;
-        }
-        else
-        {
-            tempBool = true;
-        }
-        return tempBool;
+        return Get_Weapon_Status(c_Index) != 0;
     }
 
     public int Get_Weapon_Status(int i)
