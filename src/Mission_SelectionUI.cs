@@ -37,10 +37,10 @@ public class Mission_SelectionUI : MonoBehaviour {
 		for (int i = 0; i < ref_total_missions.Length; i++) {
 			if (i < availableMissions) {
 				ref_total_missions [i].is_Available = true;
-				ref_total_missions [i].ref_lockImg.transform.gameObject.SetActive (false);
+				ref_total_missions [i].ref_lockImg.SetActive (false);
 			} else {
 				ref_total_missions [i].is_Available = false;
-				ref_total_missions [i].ref_lockImg.transform.gameObject.SetActive (true);
+				ref_total_missions [i].ref_lockImg.SetActive (true);
 			}
 		}
 	}
@@ -73,7 +73,7 @@ public class Mission_SelectionUI : MonoBehaviour {
 			// zero here.
 			if (Singleton<Game_Controller>.Instance.ref_Store_Inventory.isValidPurchase (ref_total_missions [mission_index].price)) {
 				ref_total_missions [mission_index].is_Available = true;
-				ref_total_missions [mission_index].ref_lockImg.transform.gameObject.SetActive (false);
+				ref_total_missions [mission_index].ref_lockImg.SetActive (false);
 				Singleton<Game_Controller>.Instance.ref_Store_Inventory.Consume_Total_Gold (ref_total_missions [mission_index].price);
 				Singleton<Game_Controller>.Instance.unlockMissionNO (mission_NO);
 				ref_heading.text = "Congratulation";

@@ -135,12 +135,12 @@ public class Store_Inventroy : MonoBehaviour {
         {
             if (Get_Weapon_Status(i) == 1)
             {
-                ref_Inventory_Types[1].ref_Inventory_Sub_Types[i].ref_obj.GetComponent<UnityEngine.UI.Button>().interactable = false;
+                ref_Inventory_Types[1].ref_Inventory_Sub_Types[i].ref_obj.interactable = false;
                 ref_Inventory_Types[1].ref_Inventory_Sub_Types[i].equipped_text.enabled = true;
             }
             else
             {
-                ref_Inventory_Types[1].ref_Inventory_Sub_Types[i].ref_obj.GetComponent<UnityEngine.UI.Button>().interactable = true;
+                ref_Inventory_Types[1].ref_Inventory_Sub_Types[i].ref_obj.interactable = true;
                 ref_Inventory_Types[1].ref_Inventory_Sub_Types[i].equipped_text.enabled = false;
             }
         }

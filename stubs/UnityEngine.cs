@@ -67,12 +67,10 @@ namespace UnityEngine
 	{
 		internal List<Component> components = new List<Component>();
 		public bool activeSelf { get; private set; } = true;
-		public Transform transform { get; }
 
 		public GameObject(string name)
 		{
 			this.name = name;
-			transform = new Transform { gameObject = this };
 			Host.Objects.Add(this);
 		}
 
@@ -130,14 +128,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-
-		public T GetComponent<T>()
-		{
-			return gameObject.GetComponent<T>();
-		}
 	}
-
-	public class Transform : Component { }
 
 	public class Behaviour : Component
 	{
